@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: box colliders lined up with the world's axes, rays and rigid bodies.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -115,6 +116,7 @@ namespace UnityEngine
         internal static void Step()
         {
             float step = Time.deltaTime;
+            List<BoxCollider> boxes = Engine.All<BoxCollider>().ToList();
             foreach (Rigidbody body in Engine.All<Rigidbody>())
             {
                 body.velocity = (body.velocity + body.force / body.mass * step) * Math.Max(0, 1 - body.drag * step);
@@ -123,7 +125,7 @@ namespace UnityEngine
                 BoxCollider own = body.GetComponent<BoxCollider>();
                 foreach (Vector3 part in new[] { new Vector3(move.x, 0, 0), new Vector3(0, move.y, 0), new Vector3(0, 0, move.z) })
                 {
-                    if (own != null && Engine.All<BoxCollider>().Any(other => other != own && own.Overlaps(other, part) && !own.Overlaps(other, new Vector3())))
+                    if (own != null && boxes.Any(other => other != own && own.Overlaps(other, part) && !own.Overlaps(other, new Vector3())))
                     {
                         body.velocity -= part / step;
                     }
