@@ -7,6 +7,8 @@ using UnityEngine;
 public class CameraRTS : MonoBehaviour
 {
     bool lockview;
+    // Keypad 0 as it was at the last physics step, so that holding it flips lockview only once.
+    bool focusheld;
 
     /// <summary>
     /// Button toggles. The toggle methods below keep at most one of these true at a time.
@@ -232,7 +234,7 @@ public class CameraRTS : MonoBehaviour
             transform.Rotate(0.0f, h, 0.0f);
         }
 
-        if (Input.GetKey(KeyCode.Keypad0) || _focus)
+        if ((Input.GetKey(KeyCode.Keypad0) && !focusheld) || _focus)
         {
             if (lockview)
             {
@@ -243,6 +245,7 @@ public class CameraRTS : MonoBehaviour
                 lockview = true;
             }
         }
+        focusheld = Input.GetKey(KeyCode.Keypad0);
 
         // AddForce uses the default continuous force mode, applied every physics step, so speed
         // builds up against the body's mass and drag.

@@ -216,7 +216,7 @@ public class Flocking : MonoBehaviour
 
             for (int i = 0; i < 15; i++)
             {
-                Instantiate(Sangre, Vision.position, new Quaternion(0, 0 , 0, 0));
+                Instantiate(Sangre, Vision.position, Quaternion.identity);
             }
 
             // division must handle menosuno; Attackorder, Unidad and estasmuerto all do. The squad

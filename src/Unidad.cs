@@ -18,6 +18,9 @@ public class Unidad : MonoBehaviour
     public bool _rotateleft;
     public bool _rotateright;
     bool eliminado;
+    // c and x as they were at the last physics step, so that a held key flips its flag only once.
+    bool cheld;
+    bool xheld;
     public GameObject manegerr;
     public Light light;
     // Start is called before the first frame update
@@ -242,13 +245,11 @@ public class Unidad : MonoBehaviour
             else if (Input.GetKey("c"))
             {
 
-                // c and x flip every physics step while held, so the result depends on how many
-                // steps the key was down.
-                if (_continuemov == false)
+                if (cheld == false && _continuemov == false)
                 {
                     _continuemov = true;
                 }
-                else
+                else if (cheld == false)
                 {
                     _continuemov= false;
                 }
@@ -257,11 +258,11 @@ public class Unidad : MonoBehaviour
             else if (Input.GetKey("x"))
             {
 
-                if (_patrol == false)
+                if (xheld == false && _patrol == false)
                 {
                     _patrol = true;
                 }
-                else
+                else if (xheld == false)
                 {
                     _patrol = false;
                 }
@@ -269,6 +270,8 @@ public class Unidad : MonoBehaviour
             }
 
         }
+        cheld = Input.GetKey("c");
+        xheld = Input.GetKey("x");
     }
 
 }

@@ -93,10 +93,12 @@ public class JobTests
         CameraRTS rig = Script<CameraRTS>("camera");
         Run("key Keypad0");
         Assert.True(Flag(rig, "lockview"));
-        Run("key Keypad0");
+        Run("wait 1", "key Keypad0");
         Assert.False(Flag(rig, "lockview"));
         Run("key Keypad0", "key Keypad8");
         Assert.False(Flag(rig, "lockview"));
+        Run("key Keypad0 4");
+        Assert.True(Flag(rig, "lockview"));
     }
 
     [Fact]
@@ -138,6 +140,8 @@ public class JobTests
         Near(new Vector3(0, 7, -12), red.transform.position);
         Run("key w");
         Assert.False(red._continuemov);
+        Run("key c 4", "key x 4");
+        Assert.True(red._continuemov && red._patrol);
     }
 
     [Fact]
