@@ -58,13 +58,13 @@ public class Flocking : MonoBehaviour
         // walking again.
         if (Vector3.Distance(transform.position, lugar.transform.position) >= 2)
         {
-            currentState = 0;
+            currentState = STATE_PATROL;
             _llego = false;
         }
                 
-        // Order matters. combat resets the state to 0 after a strike, and the later side and back
-        // rays can set PURSUIT again before the switch reads it. Destroy in vivo is deferred, so
-        // the rest of Update still runs.
+        // Order matters. combat resets the state to STATE_PATROL after a strike, and the later side
+        // and back rays can set PURSUIT again before the switch reads it. Destroy in vivo is
+        // deferred, so the rest of Update still runs.
         forward();
         vivo();
         combat();
@@ -93,7 +93,7 @@ public class Flocking : MonoBehaviour
                         anim.SetBool("Running", false);
                     if (Vector3.Distance(transform.position, lugar.transform.position) >= 2)
                     {
-                        currentState = 0;
+                        currentState = STATE_PATROL;
                     }
                 } break;
             
@@ -240,15 +240,15 @@ public class Flocking : MonoBehaviour
                 if (hit.collider.gameObject.layer != 10)
                 {
                    
-                    // Marks arrival so move() stops steering toward lugar while fighting. State 0
-                    // lets patrol resume once the target leaves the ray.
+                    // Marks arrival so move() stops steering toward lugar while fighting.
+                    // STATE_PATROL lets patrol resume once the target leaves the ray.
                     _llego = true;
                     anim.SetBool("Moving", false);
                     anim.SetBool("Running", false);
                     anim.SetTrigger("Attack1Trigger");
                     // The struck object needs a hit receiver or SendMessage logs an error.
                     hit.collider.SendMessage("hit");
-                    currentState = 0;
+                    currentState = STATE_PATROL;
 
                 }
 
@@ -300,7 +300,7 @@ public class Flocking : MonoBehaviour
                 else
 
                 {
-                    currentState = 0;
+                    currentState = STATE_PATROL;
                     _llego = false;
 
                 }
